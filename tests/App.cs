@@ -19,23 +19,23 @@ using Xunit;
 
 /// <summary>
 /// Starts Phone Disk as a new process on a new install would: devices are folders, and Explorer
-/// and the browser are scripts that note what they were asked to open.
+/// is a script that notes what it was asked to open.
 /// </summary>
 static class App
 {
     public const string REGISTRY_PATH = "Software\\Selmelin\\PhoneDisk";
     public const string RUN_PATH = "Software\\Microsoft\\Windows\\CurrentVersion\\Run";
+    // What Application.ProductName and ProductVersion give the program's own code.
+    public const string PRODUCT = "Phone Disk";
+    public const string VERSION = "1.0.0";
     private static readonly string bin = Path.Combine(Path.GetTempPath(), "phonedisk-bin-" + Guid.NewGuid().ToString("N"));
     public static string Devices;
 
     static App()
     {
         Directory.CreateDirectory(bin);
-        foreach (string tool in new[] { "explorer.exe", "xdg-open" })
-        {
-            File.WriteAllText(Path.Combine(bin, tool), "#!/bin/sh\necho \"$*\" >> \"" + bin + "/opened\"\n");
-            Process.Start("chmod", "+x \"" + Path.Combine(bin, tool) + "\"").WaitForExit();
-        }
+        File.WriteAllText(Path.Combine(bin, "explorer.exe"), "#!/bin/sh\necho \"$*\" >> \"" + bin + "/opened\"\n");
+        Process.Start("chmod", "+x \"" + Path.Combine(bin, "explorer.exe") + "\"").WaitForExit();
         Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
     }
 
@@ -53,7 +53,7 @@ static class App
         for (char letter = 'C'; letter <= 'Z'; letter++)
             DokanNet.DokanUnmount(letter);
         Registry.CurrentUser.DeleteSubKeyTree(REGISTRY_PATH, false);
-        Registry.CurrentUser.CreateSubKey(RUN_PATH).DeleteValue(Application.ProductName, false);
+        Registry.CurrentUser.CreateSubKey(RUN_PATH).DeleteValue(PRODUCT, false);
         Phone_Disk.Properties.Settings.Default.Reset();
         Thread.CurrentThread.CurrentCulture = Thread.CurrentThread.CurrentUICulture = CultureInfo.InvariantCulture;
         Devices = Path.Combine(Path.GetTempPath(), "phonedisk-" + Guid.NewGuid().ToString("N"));
@@ -115,6 +115,25 @@ static class App
             timer.Dispose();
         }
         return seen;
+    }
+
+    /// <summary>
+    /// What the program logs while action runs.
+    /// </summary>
+    public static string Log(Action action)
+    {
+        StringWriter log = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 
     public static ToolStripItemCollection Tray(Form1 form)
