@@ -14,7 +14,11 @@ namespace Phone_Disk
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new Form1());
+            Form1 form = new Form1();
+            Application.Run(form);
+            // Under Mono, quitting from the tray menu leaves the tray icon to its finalizer, which
+            // then hangs the shutdown on the closing X connection: the icon goes while it is open.
+            form.notifyIcon1.Visible = false;
         }
     }
 }

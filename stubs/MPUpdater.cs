@@ -46,8 +46,15 @@ namespace MPUpdater
                 string question = string.Format("Version {0} is available. Download it now?", newest);
                 if (MessageBox.Show(question, Application.ProductName, MessageBoxButtons.YesNo) == DialogResult.Yes)
                 {
-                    Process.Start(url);
-                    shouldCloseProgram = true;
+                    try
+                    {
+                        Process.Start(url);
+                        shouldCloseProgram = true;
+                    }
+                    catch (Exception ex)
+                    {
+                        MPCrashReporter.LogViewer.LogEvent("Unable to open " + url + ": " + ex.Message);
+                    }
                 }
             }
             else if (manual)
