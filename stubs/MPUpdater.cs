@@ -1,5 +1,6 @@
 // Stand-in for the maker's MPUpdater library: fetches the update page, whose first line is the
-// newest version, and offers the download when it is newer than this program.
+// newest version, and offers the download when it is newer than this program. The page opens in
+// the browser through xdg-open, since Mono here hands no URL to one.
 using System;
 using System.Diagnostics;
 using System.IO;
@@ -48,7 +49,7 @@ namespace MPUpdater
                 {
                     try
                     {
-                        Process.Start(url);
+                        Process.Start("xdg-open", url);
                         shouldCloseProgram = true;
                     }
                     catch (Exception ex)
