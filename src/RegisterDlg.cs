@@ -7,7 +7,7 @@ namespace Phone_Disk
 {
     public partial class RegisterDlg : Form
     {
-        private const string REGISTRY_PATH = "Software\\Selmelin\\PhoneDisk";
+        internal const string REGISTRY_PATH = "Software\\Selmelin\\PhoneDisk";
         private const string DATE_FORMAT = "yyyy-MM-dd";
         public const int DEMO_DAYS = 7;
 

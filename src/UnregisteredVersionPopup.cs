@@ -6,7 +6,6 @@ namespace Phone_Disk
 {
     public partial class UnregisteredVersionPopup : Form
     {
-        private const string REGISTRY_PATH = "Software\\Selmelin\\PhoneDisk";
         public const long DEMO_BYTES = 100L * 1024 * 1024;
 
         public static UnregisteredVersionPopup sharedInstance;
@@ -31,7 +30,7 @@ namespace Phone_Disk
             }
             long remaining = Math.Max(0, DEMO_BYTES - Form1.totalBytesTransferedOffDevice);
             lblRemaining.Text = string.Format("{0:0.0} MB", remaining / (1024.0 * 1024.0));
-            Registry.CurrentUser.CreateSubKey(REGISTRY_PATH).SetValue("bytesUsedInDemo", Form1.totalBytesTransferedOffDevice, RegistryValueKind.QWord);
+            Registry.CurrentUser.CreateSubKey(RegisterDlg.REGISTRY_PATH).SetValue("bytesUsedInDemo", Form1.totalBytesTransferedOffDevice, RegistryValueKind.QWord);
             if (remaining == 0 && Form1.isCrippled == false)
             {
                 Form1.form1CommonInstance.doCripple(true);
