@@ -64,12 +64,12 @@ public class StartTests
     public void PreferencesOkSavesTheFiveSettingsAndTheRunEntryWhileCancelSavesNothing()
     {
         Form1 form = App.Start();
-        Action<string, bool> choose = null;
+        bool ok = false;
         Action<Form> answer = dialog =>
         {
             foreach (string box in new[] { "chkBx_RunPhoneDiskAtWindowsStart", "ckShowMainScreen", "ckReMount", "chkBx_allowAFC2", "chkbx_showHiddenFilesAndFolders" })
                 ((CheckBox)dialog.Controls[box]).Checked = !((CheckBox)dialog.Controls[box]).Checked;
-            ((Button)dialog.Controls[choose == null ? "button2" : "button1"]).PerformClick();
+            ((Button)dialog.Controls[ok ? "button1" : "button2"]).PerformClick();
         };
         Func<object> runEntry = () => Microsoft.Win32.Registry.CurrentUser.OpenSubKey(App.RUN_PATH).GetValue(App.PRODUCT);
 
@@ -79,7 +79,7 @@ public class StartTests
         Assert.True(Settings.Default.showMainScreen);
         Assert.Null(runEntry());
 
-        choose = (name, value) => { };
+        ok = true;
         App.Dialogs(() => App.Tray(form)["preferencesToolStripMenuItem1"].PerformClick(), answer);
         Settings.Default.Reload();
         Assert.True(Settings.Default.launchAtWindowsStart);
