@@ -56,6 +56,7 @@ namespace Phone_Disk
 
             // Only the presence of the value matters, not its content.
             jaJPEnabled = ((string)register.GetValue("JaJPEnabled")) != null;
+            register.Close();
 
             // An unset setting is filled once and saved. It becomes ja-JP if the JaJPEnabled
             // registry value exists, otherwise the current culture name.
@@ -97,11 +98,12 @@ namespace Phone_Disk
 
             myUpdater.checkUrlForUpdate(URL_UPGRADE_PAGE);
 
-            // The updater may ask to quit. Application.Exit here does not stop the rest of the
-            // constructor from running.
+            // The updater may ask to quit. The message loop has not started yet, so the form
+            // closes as soon as it is shown; the rest of the constructor still runs.
             if (myUpdater.shouldCloseProgram == true)
             {
-                Application.Exit();
+                closeFromMenu = true;
+                Shown += delegate { Close(); };
             }
 
             RegistryKey reg = Registry.CurrentUser.OpenSubKey(REGISTRY_PATH, true);
@@ -109,6 +111,7 @@ namespace Phone_Disk
 
             // Defaults to 0 when the registry value is missing.
             totalBytesTransferedOffDevice = long.Parse(reg.GetValue("bytesUsedInDemo", 0).ToString());
+            reg.Close();
 
             form1CommonInstance = this;
 
@@ -282,8 +285,8 @@ namespace Phone_Disk
         {
             MPCrashReporter.LogViewer.LogEvent("device disconnected.");
 
-            // Stays '\0' when no mounted drive matches the event; the later Unmount('\0') then
-            // unmounts every drive.
+            // Stays '\0' when no mounted drive matches the event; the device is then only
+            // taken out of the maps.
             char theLetter = '\0';
 
             foreach (char theDriveLetter in devices.Keys)
@@ -293,15 +296,23 @@ namespace Phone_Disk
                 {
                     theLetter = theDriveLetter;
                     Unmount(theDriveLetter);
-                    // Only the matching device has its drive unmounted. The loop also drops
-                    // phoneArgs entries of the devices checked before it.
+                    // Only the matching device has its drive unmounted.
                     phoneArgs.Remove(iDevice);
                     break;
                 }
-                phoneArgs.Remove(iDevice);
             }
             if (theLetter == '\0')
-                Unmount(theLetter);
+            {
+                foreach (PodPhone2.iPhone iDevice in phoneArgs.Keys)
+                {
+                    if (iDevice.eventArgsContainDeviceHandle(args) == true)
+                    {
+                        deviceStatus.Remove(iDevice);
+                        phoneArgs.Remove(iDevice);
+                        break;
+                    }
+                }
+            }
 
             updateTrayIcon();
         }
@@ -455,9 +466,8 @@ namespace Phone_Disk
             return true;
         }
         /// <summary>
-        /// '\0' (or any value not above zero) means every letter in devices. That branch only
-        /// unmounts and leaves the maps untouched. A specific letter must be a key in devices, or
-        /// the lookup throws.
+        /// '\0' (or any value not above zero) means every letter in devices, each unmounted as
+        /// its own letter is. A specific letter must be a key in devices, or the lookup throws.
         /// </summary>
         private void Unmount(char letter)
         {
@@ -471,9 +481,9 @@ namespace Phone_Disk
             }
             else
             {
-                foreach (char theLetter in devices.Keys)
+                foreach (char theLetter in new List<char>(devices.Keys))
                 {
-                    Dokan.DokanNet.DokanUnmount(theLetter);
+                    Unmount(theLetter);
                 }
             }
         }

@@ -40,8 +40,6 @@ namespace Phone_Disk
 
         string fileReading = null;
 
-        iPhoneFile theFileStream;
-
         string[] filters = new string[] { "\\.svn\\entries" , "\\.svn" , "AutoRun.inf" , "desktop.ini" , "autorun.inf"};
 
 
@@ -63,9 +61,8 @@ namespace Phone_Disk
                     return -DokanNet.ERROR_FILE_NOT_FOUND;
             }
             string thepath = ConvertPath(filename);
-            // theFileStream is a field shared by every CreateFile call. It is cleared here so that
-            // a directory or an unopened mode never hands on the previous call's stream.
-            theFileStream = null;
+            // Each call opens its own stream, so calls on other threads never hand on theirs.
+            iPhoneFile theFileStream = null;
 
 
             try { 
@@ -84,7 +81,10 @@ namespace Phone_Disk
                                 if (!iphoneObj.Exists(thepath))
                                     return -DokanNet.ERROR_FILE_NOT_FOUND;
 
-                                theFileStream = iPhoneFile.OpenRead(iphoneObj , thepath);
+                                if ((access & FileAccess.Write) == 0)
+                                    theFileStream = iPhoneFile.OpenRead(iphoneObj , thepath);
+                                else
+                                    theFileStream = iPhoneFile.Open(iphoneObj, thepath, mode);
 
                                 break;
                             case FileMode.CreateNew:
@@ -105,16 +105,16 @@ namespace Phone_Disk
                                 break;
 
                             case FileMode.OpenOrCreate:
-                                // OpenOrCreate, Truncate and Append open nothing and leave Context
-                                // null. ReadFile, WriteFile and FlushFileBuffers then return 0 for
-                                // that handle without touching the device.
                                 Debug("OpenOrCreate - {0}", filename);
+                                theFileStream = iPhoneFile.Open(iphoneObj, thepath, mode);
                                 break;
                             case FileMode.Truncate:
                                 Debug("Truncate - {0}", filename);
+                                theFileStream = iPhoneFile.Open(iphoneObj, thepath, mode);
                                 break;
                             case FileMode.Append:
                                 Debug("Append - {0}", filename);
+                                theFileStream = iPhoneFile.Open(iphoneObj, thepath, mode);
                                 break;
                             default:
                                 Debug("Error    unknow filemode {0} - {1}", mode, filename);
@@ -147,14 +147,16 @@ namespace Phone_Disk
                 // otherwise.
                 if (iphoneObj.IsDirectory(thepath) || filename == "\\")
                     info.IsDirectory = true;
+                else
+                    return -DokanNet.ERROR_FILE_NOT_FOUND;
 
                 Debug("OpenDirectory: {0} ", filename);
             }
             catch (Exception e)
             {
                 Debug("OpenDirectory: {0}  - {1}", e.Message, filename);
+                return -DokanNet.ERROR_ERROR;
             }
-            // Errors are only passed to Debug; this method always returns success.
             return 0;
         }
 
@@ -335,13 +337,10 @@ namespace Phone_Disk
                     fileinfo.CreationTime =  offSet.AddSeconds(mnow / 1000000000);
                     fileinfo.LastWriteTime = fileinfo.CreationTime;
                     fileinfo.LastAccessTime = fileinfo.CreationTime;
-                    // This gives the parent of the path, not the last segment: "\\DCIM\\100APPLE"
-                    // yields "\\DCIM".
-                    fileinfo.FileName = Path.GetDirectoryName(filename);
+                    // The last segment: "\\DCIM\\100APPLE" yields "100APPLE".
+                    fileinfo.FileName = Path.GetFileName(filename);
 
-                    // Path.GetDirectoryName returns null for the root, so this override must run
-                    // before StartsWith below. Otherwise the root throws and is reported as
-                    // ERROR_ERROR.
+                    // Path.GetFileName returns "" for the root, which keeps its own name.
                     if (filename == "\\")
                         fileinfo.FileName = "\\";
 
@@ -453,9 +452,8 @@ namespace Phone_Disk
             }
             catch (Exception e)
             {
-                // Errors are swallowed and the method returns 0. Any entries added before the
-                // failure are still listed.
                 Debug(e.Message);
+                return -DokanNet.ERROR_ERROR;
             }
             return 0;
         }

@@ -171,6 +171,10 @@ namespace Phone_Disk
 				Console.Error.WriteLine(ex.Message);
 				return false;
 			}
+			finally
+			{
+				oReg.Close();
+			}
 			// Return FALSE otherwise 
 			return false;
 		}
@@ -218,6 +222,10 @@ namespace Phone_Disk
 				Console.Error.WriteLine(ex.Message);
 				return false;
 			}
+			finally
+			{
+				oReg.Close();
+			}
 			// Always true here. The result is false only when an exception was caught.
 			return state;
 		}
@@ -235,6 +243,7 @@ namespace Phone_Disk
 			if (oReg == null) return false;
 
 			string value = (string)oReg.GetValue(Application.ProductName);
+			oReg.Close();
 			if (value == null) return false;
 
 			if (value.Length == 0) return false;

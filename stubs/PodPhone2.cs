@@ -266,5 +266,13 @@ namespace PodPhone2
         {
             return new iPhoneFile(phone.local(path), FileMode.Create, FileAccess.ReadWrite);
         }
+
+        /// <summary>
+        /// Opens for reading and writing as mode says; Append only writes.
+        /// </summary>
+        public static iPhoneFile Open(iPhone phone, string path, FileMode mode)
+        {
+            return new iPhoneFile(phone.local(path), mode, mode == FileMode.Append ? FileAccess.Write : FileAccess.ReadWrite);
+        }
     }
 }

@@ -6,6 +6,8 @@ using System.Drawing;
 using System.Globalization;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Text;
 using System.Threading;
@@ -19,7 +21,7 @@ using Xunit;
 
 /// <summary>
 /// Starts Phone Disk as a new process on a new install would: devices are folders, and Explorer
-/// is a script that notes what it was asked to open.
+/// and the browser's xdg-open are scripts that note what they were asked to open.
 /// </summary>
 static class App
 {
@@ -34,8 +36,11 @@ static class App
     static App()
     {
         Directory.CreateDirectory(bin);
-        File.WriteAllText(Path.Combine(bin, "explorer.exe"), "#!/bin/sh\necho \"$*\" >> \"" + bin + "/opened\"\n");
-        Process.Start("chmod", "+x \"" + Path.Combine(bin, "explorer.exe") + "\"").WaitForExit();
+        foreach (string opener in new[] { "explorer.exe", "xdg-open" })
+        {
+            File.WriteAllText(Path.Combine(bin, opener), "#!/bin/sh\necho \"$*\" >> \"" + bin + "/opened\"\n");
+            Process.Start("chmod", "+x \"" + Path.Combine(bin, opener) + "\"").WaitForExit();
+        }
         Environment.SetEnvironmentVariable("PATH", bin + ":" + Environment.GetEnvironmentVariable("PATH"));
     }
 
@@ -210,6 +215,48 @@ static class App
         Assert.Equal(0, drive.ReadFile(path, buffer, ref read, 0, info));
         Assert.Equal(0, drive.CloseFile(path, info));
         return Encoding.UTF8.GetString(buffer, 0, (int)read);
+    }
+
+    /// <summary>
+    /// Runs action while every web request goes to a server on this machine whose pages all say
+    /// newest, as the update page does.
+    /// </summary>
+    public static void Updates(string newest, Action action)
+    {
+        TcpListener server = new TcpListener(IPAddress.Loopback, 0);
+        server.Start();
+        Thread serving = new Thread(() =>
+        {
+            try
+            {
+                while (true)
+                    using (TcpClient client = server.AcceptTcpClient())
+                    {
+                        NetworkStream stream = client.GetStream();
+                        StreamReader request = new StreamReader(stream);
+                        while (!string.IsNullOrEmpty(request.ReadLine())) { }
+                        byte[] page = Encoding.ASCII.GetBytes("HTTP/1.0 200 OK\r\nContent-Length: " + (newest.Length + 1) + "\r\n\r\n" + newest + "\n");
+                        stream.Write(page, 0, page.Length);
+                    }
+            }
+            catch (Exception)
+            {
+                // server.Stop ends the wait for the next request.
+            }
+        });
+        serving.IsBackground = true;
+        serving.Start();
+        IWebProxy proxy = WebRequest.DefaultWebProxy;
+        WebRequest.DefaultWebProxy = new WebProxy("127.0.0.1", ((IPEndPoint)server.LocalEndpoint).Port);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            WebRequest.DefaultWebProxy = proxy;
+            server.Stop();
+        }
     }
 
     public static string[] Opened()

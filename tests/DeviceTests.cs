@@ -24,6 +24,17 @@ public class DeviceTests
         Assert.Equal("Alice's iPhone", drive.VolumeLabel);
         Assert.Equal(App.Colour(Phone_Disk.Properties.Resources.phonedisk), App.Colour(form.notifyIcon1.Icon));
 
+        // A device that could not be mounted leaves the menu when it goes, and the others stay.
+        string made = Path.Combine(Path.GetTempPath(), "phonedisk-" + Guid.NewGuid().ToString("N"));
+        Directory.CreateDirectory(made);
+        File.WriteAllText(Path.Combine(made, "DeviceName"), "Ned's iPod");
+        Directory.Move(made, Path.Combine(App.Devices, "dev-n"));
+        Assert.True(App.Pump(() => App.Tray(form)["Ned's iPod"] != null));
+        Directory.Delete(Path.Combine(App.Devices, "dev-n"), true);
+        App.Pump(() => false, 1200);
+        Assert.NotNull(DokanNet.GetDrive(drive.Letter));
+        Assert.Equal(new[] { "Alice's iPhone" }, App.Tray(form).OfType<ToolStripMenuItem>().Where(i => i.Tag is PodPhone2.iPhone).Select(i => i.Name));
+
         App.Disconnect(folder, drive);
         Assert.Equal(App.Colour(Phone_Disk.Properties.Resources.gray), App.Colour(form.notifyIcon1.Icon));
         App.Quit(form);
@@ -151,6 +162,16 @@ public class DeviceTests
         Assert.Equal(7u, written);
         Assert.Equal("written", File.ReadAllText(Path.Combine(media, "new.txt")));
         Assert.Equal(-DokanNet.ERROR_ALREADY_EXISTS, drive.CreateFile("\\new.txt", FileAccess.Write, FileShare.None, FileMode.CreateNew, FileOptions.None, new DokanFileInfo()));
+        // Open for writing writes in place; OpenOrCreate makes the file, and Truncate empties it.
+        foreach (var (path, mode, content) in new[] { ("\\new.txt", FileMode.Open, "Written"), ("\\other.txt", FileMode.OpenOrCreate, "W"), ("\\other.txt", FileMode.Truncate, "") })
+        {
+            info = new DokanFileInfo();
+            Assert.Equal(0, drive.CreateFile(path, FileAccess.Write, FileShare.None, mode, FileOptions.None, info));
+            if (content != "")
+                Assert.Equal(0, drive.WriteFile(path, new[] { (byte)'W' }, ref written, 0, info));
+            Assert.Equal(0, drive.CloseFile(path, info));
+            Assert.Equal(content, File.ReadAllText(Path.Combine(media, path.Substring(1))));
+        }
         info = new DokanFileInfo();
         Assert.Equal(0, drive.CreateFile("\\notes.txt", FileAccess.Write, FileShare.None, FileMode.Create, FileOptions.None, info));
         Assert.Equal(0, drive.CloseFile("\\notes.txt", info));

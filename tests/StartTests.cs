@@ -105,6 +105,11 @@ public class StartTests
         Assert.Single(App.Dialogs(() => App.Menu(form, "fileToolStripMenuItem", "checkForupdateToolStripMenuItem").PerformClick()));
         Assert.Single(App.Dialogs(() => App.Tray(form)["checkForUpdatesToolStripMenuItem"].PerformClick()));
         App.Quit(form);
+
+        // A newer version downloaded at start ends the program as soon as it runs.
+        App.Updates("99.0", () => App.Dialogs(() => form = App.Start(), question => question.DialogResult = DialogResult.Yes));
+        Assert.True(App.Pump(() => form.IsDisposed));
+        Assert.True(App.Pump(() => App.Opened().Contains("http://www.vendor.example/phonedisk/upgrade.php")));
     }
 
     [Fact]
