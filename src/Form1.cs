@@ -30,7 +30,7 @@ namespace Phone_Disk
         public static Form1 form1CommonInstance;
         public static bool isCrippled = true;
         public static bool isRegistered = false;
-        private static char theDriverLetter = 'P';
+        private static char theDriveLetter = 'P';
         private static String theVolumeLabel = "PhoneDisk";
         private static PodPhone2.iPhone thePhone = null;
         /// <summary>
@@ -208,7 +208,7 @@ namespace Phone_Disk
             }
             else
             {
-                char theDeviceLetter = GetSpareDriverLetter();
+                char theDeviceLetter = GetSpareDriveLetter();
 
                 // Both maps are filled before the letter check, so a device without a free letter
                 // still shows in the tray menu and keeps the icon coloured.
@@ -405,9 +405,9 @@ namespace Phone_Disk
         /// The probe runs before anything is recorded. On failure, devices, deviceStatus and
         /// phoneApps are left as they were and false is returned.
         /// </summary>
-        private bool MountDisk(char driverLetter, string label, PodPhone2.iPhone phone, bool showErrorDialog)
+        private bool MountDisk(char driveLetter, string label, PodPhone2.iPhone phone, bool showErrorDialog)
         {
-            MPCrashReporter.LogViewer.LogEvent(String.Format("Mounting {0} at {1}", label, driverLetter.ToString()));
+            MPCrashReporter.LogViewer.LogEvent(String.Format("Mounting {0} at {1}", label, driveLetter.ToString()));
 
             if (connectionIsValid(phone, showErrorDialog) == false)
             {
@@ -417,13 +417,13 @@ namespace Phone_Disk
 
             // Only the last mount is kept here; with several devices, per-device state lives in
             // the maps.
-            theDriverLetter = driverLetter;
+            theDriveLetter = driveLetter;
             theVolumeLabel = label;
 
             Thread MountThread = new Thread(MountProc);
 
             Dictionary<string, object> argz = new Dictionary<string, object>();
-            argz["letter"] = driverLetter;
+            argz["letter"] = driveLetter;
             argz["label"] = label;
             argz["phone"] = phone;
 
@@ -431,7 +431,7 @@ namespace Phone_Disk
 
             // Recorded right after the mount thread starts, without waiting for DokanMain to
             // report success or failure.
-            devices[driverLetter] = phone;
+            devices[driveLetter] = phone;
             deviceStatus[phone] = true;
 
             Dictionary<string, object> appBundles = phone.AppBundles();
@@ -460,7 +460,7 @@ namespace Phone_Disk
             if (revealAfterMounting == true)
             {
                 revealAfterMounting = false;
-                Process.Start("explorer.exe", driverLetter.ToString() + ":");
+                Process.Start("explorer.exe", driveLetter.ToString() + ":");
             }
 
             return true;
@@ -496,7 +496,7 @@ namespace Phone_Disk
         /// when every letter is taken. Drives are compared in the "X:\" form that GetLogicalDrives
         /// returns.
         /// </summary>
-        private char GetSpareDriverLetter()
+        private char GetSpareDriveLetter()
         {
             String[] drives = Directory.GetLogicalDrives();
 
@@ -824,7 +824,7 @@ namespace Phone_Disk
             {
 
                 // A fresh letter is chosen, since the device holds none while unmounted.
-                letter = GetSpareDriverLetter();
+                letter = GetSpareDriveLetter();
                 revealAfterMounting = true;
                 MountDisk(letter, deviceName, phone, true);
             }
