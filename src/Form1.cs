@@ -82,7 +82,7 @@ namespace Phone_Disk
 
         public Form1()
         {
-            MPCrashReporter.LogViewer.LogEvent(string.Format("Starting Phone Disk v{0}", Application.ProductVersion.ToString()));
+            MPCrashReporter.LogViewer.LogEvent(string.Format("Starting Phone Disk v{0}", Application.ProductVersion));
             // Must run before InitializeComponent: ApplyResources picks strings and images for
             // CurrentUICulture at that moment, so the language cannot change without a restart.
             this.setLanguageVariables();
@@ -333,7 +333,7 @@ namespace Phone_Disk
 
             String full_label = device_tag;
             if (full_label != (string)values["label"])
-                full_label += " (" + (string)values["label"] + ")";
+                full_label += " (" + values["label"] + ")";
 
             Dokan.DokanOptions opts = new Dokan.DokanOptions();
             opts.DriveLetter = (char)values["letter"];
@@ -407,7 +407,7 @@ namespace Phone_Disk
         /// </summary>
         private bool MountDisk(char driveLetter, string label, PodPhone2.iPhone phone, bool showErrorDialog)
         {
-            MPCrashReporter.LogViewer.LogEvent(String.Format("Mounting {0} at {1}", label, driveLetter.ToString()));
+            MPCrashReporter.LogViewer.LogEvent(String.Format("Mounting {0} at {1}", label, driveLetter));
 
             if (connectionIsValid(phone, showErrorDialog) == false)
             {
@@ -864,7 +864,7 @@ namespace Phone_Disk
 
                     // Saved as "deviceID;bundleID;label", for example "<id>;com.apple.afc;Media".
                     // phoneConnected splits on ';' and reads fields 1 and 2.
-                    mountPoints.Add(deviceID + ";" + (string)control.Tag + ";" + control.Text);
+                    mountPoints.Add(deviceID + ";" + control.Tag + ";" + control.Text);
 
                     Phone_Disk.Properties.Settings.Default.lastMountPoints = mountPoints;
                     Phone_Disk.Properties.Settings.Default.Save();

@@ -121,7 +121,7 @@ namespace Phone_Disk
                                 return -DokanNet.ERROR_ERROR;
                         }
                         info.Context = theFileStream;
-                        Debug("CreateFile:  - {0}   FileMode: {1}", filename, mode.ToString());
+                        Debug("CreateFile:  - {0}   FileMode: {1}", filename, mode);
                     }
                 }
             }

@@ -25,7 +25,7 @@ namespace Phone_Disk
         public static string utmString()
         {
             // Begins with '?', so append only to a URL that has no query string yet.
-            return "?utm_source=Phone+Disk+%28PC%29&utm_medium=desktop+app&utm_campaign=Phone+Disk+%28PC%29&+" + Application.ProductVersion.ToString();
+            return "?utm_source=Phone+Disk+%28PC%29&utm_medium=desktop+app&utm_campaign=Phone+Disk+%28PC%29&+" + Application.ProductVersion;
         }
     }
 }
