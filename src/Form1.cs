@@ -234,8 +234,7 @@ namespace Phone_Disk
                                 // match is tried, whether or not it parses or connects.
                                 if (point.StartsWith(myDevID))
                                 {
-                                    char[] splitter = { ';' };
-                                    String[] components = point.Split(splitter);
+                                    String[] components = point.Split(';');
                                     if (components.Length >= 3)
                                     {
                                         String bundleID = components[1];

@@ -226,7 +226,6 @@ namespace Phone_Disk
             long offset,
             DokanFileInfo info)
         {
-            string thepath = ConvertPath(filename);
             iPhoneFile stream = info.Context as iPhoneFile;
 
             // Directories and handles without a stream report success with no bytes read.
@@ -268,7 +267,6 @@ namespace Phone_Disk
             DokanFileInfo info)
         {
             
-            string thepath = ConvertPath(filename);
             iPhoneFile stream = info.Context as iPhoneFile;
 
             if (info.IsDirectory || info.Context == null)

@@ -189,7 +189,6 @@ namespace Phone_Disk
 		/// <returns>bool</returns>
 		public static bool Autorun(bool enable)
 		{
-			bool state = true;
 			// Get Run registry key 
 			Microsoft.Win32.RegistryKey oReg =
 				Microsoft.Win32.Registry.CurrentUser.OpenSubKey
@@ -226,8 +225,7 @@ namespace Phone_Disk
 			{
 				oReg.Close();
 			}
-			// Always true here. The result is false only when an exception was caught.
-			return state;
+			return true;
 		}
 		#endregion    
 
