@@ -157,7 +157,7 @@ namespace Phone_Disk
                 Debug("OpenDirectory: {0}  - {1}", e.Message, filename);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int CreateDirectory(
@@ -184,7 +184,7 @@ namespace Phone_Disk
                 return -DokanNet.ERROR_INVALID_NAME;
             }
 
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
         
 
@@ -198,7 +198,7 @@ namespace Phone_Disk
             if (info.Context != null)
             {
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int CloseFile(
@@ -216,7 +216,7 @@ namespace Phone_Disk
                 iFile.Close();
             }
             info.Context = null;
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int ReadFile(
@@ -230,7 +230,7 @@ namespace Phone_Disk
 
             // Directories and handles without a stream report success with no bytes read.
             if (info.IsDirectory || info.Context == null)
-                return 0;
+                return DokanNet.DOKAN_SUCCESS;
             try
             {
                 // Requests may arrive at any offset and in any order, so the position is set again
@@ -256,7 +256,7 @@ namespace Phone_Disk
                 Debug("ReadFile: {0} - {1}\n", e.Message, filename);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int WriteFile(
@@ -270,7 +270,7 @@ namespace Phone_Disk
             iPhoneFile stream = info.Context as iPhoneFile;
 
             if (info.IsDirectory || info.Context == null)
-                return 0;
+                return DokanNet.DOKAN_SUCCESS;
             try
             {
                 Debug("Write File: {0} buffer length: {1}", filename, buffer.Length);
@@ -294,7 +294,7 @@ namespace Phone_Disk
                 Debug("WriteFile : {0} -  {1}", e.Message, filename);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int FlushFileBuffers(
@@ -306,7 +306,7 @@ namespace Phone_Disk
                 iPhoneFile stream = info.Context as iPhoneFile;
                 stream.Flush();
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int GetFileInformation(
@@ -375,7 +375,7 @@ namespace Phone_Disk
                 Debug("GetFileInformation: {0} - {1}\n", e.Message, filename);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int FindFiles(
@@ -453,7 +453,7 @@ namespace Phone_Disk
                 Debug(e.Message);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int SetFileAttributes(
@@ -462,7 +462,7 @@ namespace Phone_Disk
             DokanFileInfo info)
         {
             // Reports success without changing anything on the device.
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int SetFileTime(
@@ -473,7 +473,7 @@ namespace Phone_Disk
             DokanFileInfo info)
         {
             // Reports success without changing the device's timestamps.
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int DeleteFile(
@@ -494,7 +494,7 @@ namespace Phone_Disk
                 Debug("DeleteFile - {0} - {1}", e.Message, filename);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int DeleteDirectory(
@@ -535,7 +535,7 @@ namespace Phone_Disk
                 LogViewer.LogEvent(e.ToString());
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int SetEndOfFile(
@@ -552,7 +552,7 @@ namespace Phone_Disk
                 LogViewer.LogEvent(e.ToString());
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int SetAllocationSize(
@@ -569,7 +569,7 @@ namespace Phone_Disk
                 LogViewer.LogEvent(e.Message);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
 
         }
 
@@ -580,7 +580,7 @@ namespace Phone_Disk
             DokanFileInfo info)
         {
             // Locking always succeeds; no range is tracked.
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int UnlockFile(
@@ -589,7 +589,7 @@ namespace Phone_Disk
             long length,
             DokanFileInfo info)
         {
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int GetDiskFreeSpace(
@@ -611,12 +611,12 @@ namespace Phone_Disk
                 LogViewer.LogEvent(e.Message);
                 return -DokanNet.ERROR_ERROR;
             }
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
 
         public int Unmount(DokanFileInfo info)
         {
-            return 0;
+            return DokanNet.DOKAN_SUCCESS;
         }
         #endregion
 
