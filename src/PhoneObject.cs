@@ -321,18 +321,18 @@ namespace Phone_Disk
                 {
                     fileinfo.Attributes = System.IO.FileAttributes.Directory;
 
-                    DateTime offSet = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                    DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
                     Dictionary<string, string> dirInfo = iphoneObj.GetFileInfo(thepath);
 
-                    long mnow = 0;
+                    long mtime = 0;
                     if(dirInfo.ContainsKey("st_mtime"))
-                        mnow = Int64.Parse(dirInfo["st_mtime"]);
+                        mtime = Int64.Parse(dirInfo["st_mtime"]);
 
-                    // st_mtime is read as nanoseconds since the 1970 epoch in offSet, and integer
+                    // st_mtime is read as nanoseconds since the 1970 epoch, and integer
                     // division keeps whole seconds: 1500000000123456789 / 1000000000 = 1500000000.
-                    // A missing key leaves mnow at 0, so the time falls back to the epoch itself.
-                    fileinfo.CreationTime =  offSet.AddSeconds(mnow / 1000000000);
+                    // A missing key leaves mtime at 0, so the time falls back to the epoch itself.
+                    fileinfo.CreationTime =  epoch.AddSeconds(mtime / 1000000000);
                     fileinfo.LastWriteTime = fileinfo.CreationTime;
                     fileinfo.LastAccessTime = fileinfo.CreationTime;
                     // The last segment: "\\DCIM\\100APPLE" yields "100APPLE".
@@ -351,14 +351,14 @@ namespace Phone_Disk
                 {
                     fileinfo.Attributes = System.IO.FileAttributes.Normal; 
 
-                    DateTime offSet = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                    DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
                     Dictionary<string, string> fileInfo = iphoneObj.GetFileInfo(thepath);
 
-                    long mnow = 0;
+                    long mtime = 0;
                     if (fileInfo.ContainsKey("st_mtime"))
-                        mnow = Int64.Parse(fileInfo["st_mtime"]);
+                        mtime = Int64.Parse(fileInfo["st_mtime"]);
 
-                    fileinfo.CreationTime = offSet.AddSeconds(mnow / 1000000000);
+                    fileinfo.CreationTime = epoch.AddSeconds(mtime / 1000000000);
                     fileinfo.LastWriteTime = fileinfo.CreationTime;
                     fileinfo.LastAccessTime = fileinfo.CreationTime;
                     fileinfo.FileName = Path.GetFileName(filename);
@@ -397,18 +397,18 @@ namespace Phone_Disk
                     FileInformation fi = new FileInformation();
                     fi.Attributes = FileAttributes.Directory;
 
-                    DateTime offSet = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                    DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
                     // thepath has already been converted, so child paths are joined with "/"
                     // rather than "\\".
                     Dictionary<string, string> dirInfo = iphoneObj.GetFileInfo(thepath + "/" + subfolder);
 
-                    long mnow = 0;
+                    long mtime = 0;
                     if (dirInfo.ContainsKey("st_mtime"))
-                        mnow = Int64.Parse(dirInfo["st_mtime"]);
+                        mtime = Int64.Parse(dirInfo["st_mtime"]);
 
 
-                    fi.CreationTime = offSet.AddSeconds(mnow  / 1000000000);
+                    fi.CreationTime = epoch.AddSeconds(mtime  / 1000000000);
                     fi.LastWriteTime = fi.CreationTime;
                     fi.LastAccessTime = fi.CreationTime;
                     fi.FileName = subfolder;
@@ -426,15 +426,15 @@ namespace Phone_Disk
                     FileInformation fi = new FileInformation();
                     fi.Attributes = FileAttributes.Normal;
 
-                    DateTime offSet = new DateTime(1970, 1, 1, 0, 0, 0, 0);
+                    DateTime epoch = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 
                     Dictionary<string, string> fileInfo = iphoneObj.GetFileInfo(thepath + "/" + fileToAdd);
 
-                    long mnow = 0;
+                    long mtime = 0;
                     if (fileInfo.ContainsKey("st_mtime"))
-                        mnow = Int64.Parse(fileInfo["st_mtime"]);
+                        mtime = Int64.Parse(fileInfo["st_mtime"]);
 
-                    fi.CreationTime = offSet.AddSeconds(mnow / 1000000000);
+                    fi.CreationTime = epoch.AddSeconds(mtime / 1000000000);
                     fi.LastWriteTime = fi.CreationTime;
                     fi.LastAccessTime = fi.CreationTime;
                     fi.FileName = fileToAdd;
