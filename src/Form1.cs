@@ -50,13 +50,13 @@ namespace Phone_Disk
 
         private void setLanguageVariables()
         {
-            RegistryKey register = Registry.CurrentUser.OpenSubKey(REGISTRY_PATH, true);
-            if (register == null)
-                register = Registry.CurrentUser.CreateSubKey(REGISTRY_PATH);
+            RegistryKey reg = Registry.CurrentUser.OpenSubKey(REGISTRY_PATH, true);
+            if (reg == null)
+                reg = Registry.CurrentUser.CreateSubKey(REGISTRY_PATH);
 
             // Only the presence of the value matters, not its content.
-            jaJPEnabled = ((string)register.GetValue("JaJPEnabled")) != null;
-            register.Close();
+            jaJPEnabled = ((string)reg.GetValue("JaJPEnabled")) != null;
+            reg.Close();
 
             // An unset setting is filled once and saved. It becomes ja-JP if the JaJPEnabled
             // registry value exists, otherwise the current culture name.
